@@ -15,11 +15,10 @@ public class ScoreControl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Updates the text only when the score changes; Start shows the "SCORE: " prefix but later
-        // updates drop it.
+        // Updates the text only when the score changes, keeping the "SCORE: " prefix that Start shows.
         if (Score != ScoreSave)
         {
-            ScoreText.text = GetCommaText(Score);
+            ScoreText.text = "SCORE: " + GetCommaText(Score);
             ScoreSave = Score;
         }
 
