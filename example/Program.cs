@@ -67,8 +67,12 @@ public static class Host
             case "touch": Input.touchCount = int.Parse(words[1]); break;
             case "axis": Input.Axes[words[1]] = float.Parse(words[2]); break;
             case "button":
-                if (words[2] == "down") Input.ButtonsDown.Add(words[1]);
-                if (words[2] == "down") Input.Buttons.Add(words[1]); else Input.Buttons.Remove(words[1]);
+                if (words[2] == "down")
+                {
+                    Input.Buttons.Add(words[1]);
+                    Input.ButtonsDown.Add(words[1]);
+                }
+                else Input.Buttons.Remove(words[1]);
                 break;
             case "send": GameObject.Find(words[1]).SendMessage(words[2]); break;
             default: throw new ArgumentException("unknown action " + words[0]);
