@@ -266,7 +266,7 @@ namespace UnityEngine
                 }
             Triggers();
             foreach (string message in new[] { "Update", "LateUpdate" })
-                foreach (var obj in live.Where(o => o.activeSelf && Objects.Contains(o)))
+                foreach (var obj in live.Where(o => o.activeSelf))
                     foreach (var script in obj.Components.OfType<MonoBehaviour>().Where(s => s.started).ToArray())
                         Call(script, message, null);
             Time.time += Time.deltaTime;
