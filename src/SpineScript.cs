@@ -77,14 +77,13 @@ public class SpineScript : MonoBehaviour
     private void Attack()                                                       //モンスターを攻撃
     {
         SlashSound.GetComponent<AudioSource>().Play();
-        // Only state 1 takes the left attack; every other state, including LeftWall and
-        // LeftRising_Fever, plays the right attack.
-        if(AnimationState == 1)
+        // The left states (1, 3, 5) take the left attack; the others play the right attack.
+        if(AnimationState % 2 == 1)
         {
             skeletonAnimation.state.SetAnimation(0, "LeftAttack", false);
-            // The rising loop is queued 0.4 seconds of track time after the attack starts, about
-            // 0.27 real seconds at speed 1.5.
-            skeletonAnimation.state.AddAnimation(0, "LeftRising", true, 0.4f);
+            // The state's own loop is queued 0.4 seconds of track time after the attack starts,
+            // about 0.27 real seconds at speed 1.5.
+            skeletonAnimation.state.AddAnimation(0, AnimationState == 3 ? "LeftWall" : AnimationState == 5 ? "LeftRising_Fever" : "LeftRising", true, 0.4f);
             // Clearing the flag makes each nonzero AnimationAttack give exactly one attack and one
             // slash sound.
             AnimationAttack = 0;
@@ -92,7 +91,7 @@ public class SpineScript : MonoBehaviour
         else
         {
             skeletonAnimation.state.SetAnimation(0, "RightAttack", false);
-            skeletonAnimation.state.AddAnimation(0, "RightRising", true, 0.4f);
+            skeletonAnimation.state.AddAnimation(0, AnimationState == 4 ? "RightWall" : AnimationState == 6 ? "RightRising_Fever" : "RightRising", true, 0.4f);
             AnimationAttack = 0;
         }
     }

@@ -64,6 +64,9 @@ public class GameTests
         Assert.Equal(1, Get<AudioSource>("LandSound").Played);
         Step();
         Assert.Equal("LeftWall", Animation("PlayerAnimation"));
+        Get<SpineScript>("PlayerAnimation").AnimationAttack = 1;
+        Step();
+        Assert.Equal("LeftAttack then LeftWall", Animation("PlayerAnimation"));
         Step(15);
         Assert.Equal("RightRising", Animation("PlayerAnimation"));
         Assert.False(Exists("Fade"));
@@ -189,6 +192,9 @@ public class GameTests
         Assert.Equal(1, Get<AudioSource>("FeverSound").Played);
         Assert.Equal(0.5f, Get<SpriteRenderer>("test_player").color.a);
         Assert.True(Get<BoxCollider2D>("PlayerAnimation").enabled);
+        Get<SpineScript>("PlayerAnimation").AnimationAttack = 1;
+        Step();
+        Assert.EndsWith("Rising_Fever", Animation("PlayerAnimation"));
 
         Until(() => Exists("LeftMonster(Clone)") && !Get<BoxCollider2D>("LeftMonster(Clone)").enabled);
         Assert.Equal("SCORE: 200", Text("TextScore"));
