@@ -222,6 +222,14 @@ public class PlayerMove : MonoBehaviour
     {
         Instantiate(Miss);
         FeverComboCount = 0;
+        if (FeverState)
+        {
+            // A miss ends the fever, so it is cleaned up as at the fever's own end.
+            StopTime = 0.2f;
+            Alpha.color = new Color(1f, 1f, 1f, 1f);
+            FeverTime = 0;
+            FeverTouch = 0.1f;
+        }
 
         //새로추가 3월 23일 03:13
         GameObject.Find("PlayerAnimation").GetComponent<PlayerFailed>().StartBlink = true;

@@ -205,6 +205,13 @@ public class GameTests
         Assert.Equal(1f, Get<SpriteRenderer>("test_player").color.a);
         Step();
         Assert.False(Exists("FeverTimeSpine(Clone)") || Exists("FeverBG(Clone)") || Exists("TutorialAni(Clone)"));
+
+        // A miss in fever ends it as its own end does.
+        Player.FeverComboCount = 15;
+        Step(30);
+        Engine.Send(Player.gameObject, "OnTriggerExit2D", Engine.Objects.Last(o => o.layer != 8 && o.GetComponent<MonsterMove>() != null).GetComponent<BoxCollider2D>());
+        Step();
+        Assert.Equal((1f, 0.2f, 0f, 0.1f), (Get<SpriteRenderer>("test_player").color.a, Player.StopTime, Player.FeverTime, Player.FeverTouch));
     }
 
     [Fact]
