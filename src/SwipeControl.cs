@@ -35,12 +35,12 @@ public class SwipeControl : MonoBehaviour
             {
                 FinishMousePos = Input.mousePosition;
 
-                Printed();
+                SwipeJudgement();
             }
         }
     }
  
-    void Printed()
+    void SwipeJudgement()
     {
         // A 0.75 threshold accepts swipes within about 41° of an axis, and only one branch can
         // match. Diagonals and zero-length taps leave the previous result unchanged.
