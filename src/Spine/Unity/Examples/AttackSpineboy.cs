@@ -31,7 +31,7 @@ namespace Spine.Unity.Examples
 					spineboy.AnimationState.AddAnimation(0, "idle", true, 0f);
 
 					// For example, 70 health gives a fill of 0.7.
-					gauge.fillPercent = ( currentHealth / 100f );
+					gauge.fillPercent = ( currentHealth / (float)maxHealth );
 				}
 				else if ( currentHealth >= 0 )
 				{
